@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Guideline.Editor.Standalone
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -56,6 +56,9 @@ namespace Guideline.Model.Enums
         Excel,
 
         [EnumMember(Value = "AIInventory")]
-        AIInventory
+        AIInventory,
+
+        [EnumMember(Value = "BIMQ")]
+        BIMQ
     }
 }

@@ -38,6 +38,11 @@ namespace Guideline.Model.Enums
         /// <summary>
         /// Simple time
         /// </summary>
-        Date
+        Date,
+
+        /// <summary>
+        /// Not yet defined
+        /// </summary>
+        Unknown
     }
 }

@@ -1,5 +1,3 @@
-using Guideline.Model.Model.DataTypes;
-
 namespace Guideline.Model.Model
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Guideline.Model.Model.DataTypes;
 
 namespace Guideline.Model.Model
 {

@@ -1,12 +1,9 @@
-using Guideline.Model.Model.DataTypes;
-
 namespace Guideline.Model.Model
 {
     /// <summary>
     /// Property whose value is a tree-structured complex data item.
     /// </summary>
-    public interface IPropertyTree : IProperty
+    public partial interface IPropertyTree : IProperty
     {
-        ComplexDataItem Item { get; set; }
     }
 }

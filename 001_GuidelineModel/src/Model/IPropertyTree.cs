@@ -3,7 +3,7 @@ namespace Guideline.Model.Model
 	/// <summary>
 	/// Property whose values come from a complex data item tree.
 	/// </summary>
-	public interface IPropertyTree
+	public partial interface IPropertyTree
 	{
         public ComplexDataItem Item { get; set; }
     }

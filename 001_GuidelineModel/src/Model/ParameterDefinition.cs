@@ -1,4 +1,3 @@
-using Guideline.Model.Model.DataTypes;
 using Newtonsoft.Json;
 
 namespace Guideline.Model.Model

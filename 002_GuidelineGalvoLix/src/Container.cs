@@ -1153,4 +1153,314 @@ public class ContainerPropertyRelationOfThePropertyIdentifiersInTheInterconnecte
         }
     }
 }
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+public enum status {
+    
+    /// <remarks/>
+    active,
+    
+    /// <remarks/>
+    inactive,
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyGroupCategoryOfGroupOfProperties : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyNamesInLanguage : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    private string nameField;
+    
+    private string languageField;
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+    public string name {
+        get {
+            return this.nameField;
+        }
+        set {
+            this.nameField = value;
+            this.RaisePropertyChanged("name");
+        }
+    }
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+    public string language {
+        get {
+            return this.languageField;
+        }
+        set {
+            this.languageField = value;
+            this.RaisePropertyChanged("language");
+        }
+    }
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyDefinitionsInLanguage : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    private string definitionField;
+    
+    private string languageField;
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+    public string definition {
+        get {
+            return this.definitionField;
+        }
+        set {
+            this.definitionField = value;
+            this.RaisePropertyChanged("definition");
+        }
+    }
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+    public string language {
+        get {
+            return this.languageField;
+        }
+        set {
+            this.languageField = value;
+            this.RaisePropertyChanged("language");
+        }
+    }
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyDescriptionsInLanguage : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyExamplesInLanguage : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertySymbolsOfThePropertyInAGivenPropertyGroup : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyPhysicalQuantity : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyDynamicProperty : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyNamesOfTheDefiningValues : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyDigitalFormat : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyTextFormat : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyListOfPossibleValuesInLanguage : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    private string possibleValueField;
+    
+    private string languageField;
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+    public string possibleValue {
+        get {
+            return this.possibleValueField;
+        }
+        set {
+            this.possibleValueField = value;
+            this.RaisePropertyChanged("possibleValue");
+        }
+    }
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+    public string language {
+        get {
+            return this.languageField;
+        }
+        set {
+            this.languageField = value;
+            this.RaisePropertyChanged("language");
+        }
+    }
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+public class ContainerPropertyBoundaryValues : object, System.ComponentModel.INotifyPropertyChanged {
+    
+    public event PropertyChangedEventHandler PropertyChanged;
+    
+    protected void RaisePropertyChanged(string propertyName) {
+        PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+        if ((propertyChanged != null)) {
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
 }

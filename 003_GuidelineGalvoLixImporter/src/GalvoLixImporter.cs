@@ -120,9 +120,9 @@ namespace Guideline.GalvoLix.Importer
                         SourceParameter = classificationProperty.Name,
                         TargetParameter = classificationProperty,
                         SourceParameterValueType = GetValueType(classificationProperty),
-                        UsageType = UsageType.Shared,
-                        Direction = ParameterMappingDirection.Import,
-                        LocationParameter = ParameterLocation.Element
+                        UsageType = UsageType.Instance,
+                        Direction = ParameterMappingDirection.DBToModel,
+                        LocationParameter = ParameterLocation.Project
                     });
                 }
             }
@@ -157,7 +157,7 @@ namespace Guideline.GalvoLix.Importer
         
         private string GetNameForAvailabilityItem(IClassification classification)
         {
-            return nameof(SourceSystems.Revit) + ",OST_GenericModel,Modell," + classification.Name;
+            return nameof(SourceSystems.Revit) + ",OST_GenericModel," + _classificationParameter + "," + classification.Name;
         }
 
         /// <summary>
@@ -175,21 +175,21 @@ namespace Guideline.GalvoLix.Importer
                     {
                         Name = propDef.namesInLanguage.First().name,
                         Definition = propDef.definitionsInLanguage.First().definition,
-                        StorageType = StorageType.Text,
+                        StorageType = StorageType.String,
                         ID = propDef.guid.ToString(),
                         Identifier = propDef.guid.ToString(),
                         Status = GetStatus(propDef.status)
                     };
 
-                    // All possible values go into a single enum item named after the property.
-                    // Values.Add is keyed by the value itself, so if Values is a dictionary, a
-                    // value listed twice (e.g. in two languages with the same text) will throw.
+                    // All possible values go into a single enum item named after the property,
+                    // keyed by the value itself, so a value listed twice (e.g. in two languages
+                    // with the same text) is stored once.
                     var enumItem = new PropertyEnumItem() { Name = property.Name };
                     foreach (
                         ContainerPropertyListOfPossibleValuesInLanguage posenum in propDef.listOfPossibleValuesInLanguage)
                     {
                         // The possible value serves as both key and display value.
-                        enumItem.Values.Add(posenum.possibleValue, posenum.possibleValue);
+                        enumItem.Values[posenum.possibleValue] = posenum.possibleValue;
                     }
 
                     property.Enums.Add(enumItem);
@@ -234,7 +234,7 @@ namespace Guideline.GalvoLix.Importer
                     Name = propertyGroup.namesInLanguage.First().name,
                     ID = propertyGroup.guid.ToString(),
                     Identifier = propertyGroup.guid.ToString(),
-                    Status = (propertyGroup.status == 0) ? Status.Required : Status.Optional
+                    Status = (propertyGroup.status == 0) ? Status.Active : Status.Inactive
                 };
                 
                 mymodel.Domain.Classifications.Add(classification);
@@ -265,13 +265,13 @@ namespace Guideline.GalvoLix.Importer
                 case "integer":
                     return StorageType.Integer;
                 case "character":
-                    return StorageType.Text;
+                    return StorageType.String;
                 case "real":
-                    return StorageType.Double;
+                    return StorageType.Real;
                 case "boolean":
-                    return StorageType.YesNo;
+                    return StorageType.Boolean;
                 default:
-                    return StorageType.NotDefined;
+                    return StorageType.Unknown;
             }
         }
 
@@ -313,7 +313,7 @@ namespace Guideline.GalvoLix.Importer
         
         private static Status GetStatus(status mystatus)
         {
-            return mystatus == 0 ? Status.Required : Status.Optional;
+            return mystatus == 0 ? Status.Active : Status.Inactive;
         }
         #endregion
 

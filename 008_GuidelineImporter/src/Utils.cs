@@ -114,9 +114,9 @@ namespace Guideline.Importer
                         SourceParameter = classificationProperty.Name,
                         TargetParameter = classificationProperty,
                         SourceParameterValueType = GetValueType(classificationProperty),
-                        UsageType = UsageType.Elements,
-                        Direction = ParameterMappingDirection.In,
-                        LocationParameter = ParameterLocation.Body,
+                        UsageType = UsageType.Instance,
+                        Direction = ParameterMappingDirection.DBToModel,
+                        LocationParameter = ParameterLocation.Project,
                     });
                 }
             }
@@ -129,13 +129,13 @@ namespace Guideline.Importer
         {
             switch (classificationProperty.PropertyAssignment.Property.StorageType)
             {
-                case StorageType.Text:
+                case StorageType.String:
                     return "TEXT";
-                case StorageType.YesNo:
+                case StorageType.Boolean:
                     return "YESNO";
                 case StorageType.Integer:
                     return "INTEGER";
-                case StorageType.Number:
+                case StorageType.Real:
                     return "NUMBER";
                 default:
                     return "TEXT";

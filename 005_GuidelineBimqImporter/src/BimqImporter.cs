@@ -4,7 +4,6 @@ using Guideline.Bimq;
 using Guideline.Importer;
 using Guideline.Model;
 using Guideline.Model.Enums;
-using Guideline.Model.Extensions;
 using Guideline.Model.Model;
 
 namespace Guideline.Bimq.Importer
@@ -20,12 +19,12 @@ namespace Guideline.Bimq.Importer
         
         private UsageType GetUsageType(PropertyDefinition propdef, IMapping mapping)
         {
-            UsageType usageType = UsageType.PROPERTY;
+            UsageType usageType = UsageType.Type;
             // Anything not a project parameter for the source classification is an object-level
             // usage.
             if (!propdef.Availability.IsProjectParam(mapping.ClassificationMap.SourceClassificationName))
             {
-                usageType = UsageType.OBJECT;
+                usageType = UsageType.Instance;
             }
 
             return usageType;
@@ -70,21 +69,21 @@ namespace Guideline.Bimq.Importer
                 switch (propdef.ValueDescriptor.SingleValueDescriptor.ValueType.Text)
                 {
                     case "YESNO":
-                        return StorageType.BOOLEAN;
+                        return StorageType.Boolean;
                     case "TEXT":
                     case "MULTILINETEXT":
-                        return StorageType.TEXT;
+                        return StorageType.String;
                     case "NUMBER":
-                        return StorageType.INTEGER;
+                        return StorageType.Integer;
                     case "NUMERIC":
                     case "REAL":
-                        return StorageType.REAL;
+                        return StorageType.Real;
                     default:
-                        return StorageType.TEXT;
+                        return StorageType.String;
                 }
             }
 
-            return StorageType.TEXT;
+            return StorageType.String;
         }
         
         private string GetNameForAvailabilityItem(AvailabilityItem item)

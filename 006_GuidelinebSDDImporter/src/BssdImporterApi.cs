@@ -346,8 +346,8 @@ namespace Guideline.bSDD.Importer
 
         private static void AddPropertySet(Model.Model.IGuideline guideline, V42 item)
         {
-            // Property sets are deduplicated by name only.
-            if (guideline.Domain.PropertySets.Any(x => x.Name == item.PropertySet))
+            // Property sets are deduplicated by name only; a property without a set names none.
+            if (string.IsNullOrEmpty(item.PropertySet) || guideline.Domain.PropertySets.Any(x => x.Name == item.PropertySet))
             {
                 return;
             }

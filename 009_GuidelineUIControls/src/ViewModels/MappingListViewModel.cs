@@ -1,7 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using Guideline.Model.Dto2.Library;
-using Guideline.Model.Dto2.Mapping;
 
 namespace Guideline.UIControls.ViewModels
 {

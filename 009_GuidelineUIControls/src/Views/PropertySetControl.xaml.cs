@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Guideline.Model.Dto2.Library;
 
 namespace Guideline.UIControls.Views
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MessageBox = System.Windows.MessageBox;
-using Guideline.Model.Dto2.Library;
-using Guideline.Model.Dto2.Mapping;
 
 namespace Guideline.UIControls.Views
 {

@@ -50,6 +50,22 @@ namespace Guideline.Tests
         }
 
         [Fact]
+        public void ClassificationsOfTheSameNameShareOneMappingWithAnyClassificationParameter()
+        {
+            var xml = Path.Combine(Directory.CreateTempSubdirectory().FullName, "same-name.xml");
+            string Group(string guid) => $"<propertyGroup><guid>{guid}</guid><status>active</status><namesInLanguage><name>Wall</name><language>en-GB</language></namesInLanguage></propertyGroup>";
+            string Property(string guid, string group) => $"<property><guid>{guid}</guid><status>active</status><namesInLanguage><name>{guid}</name><language>en-GB</language></namesInLanguage>"
+                + $"<definitionsInLanguage><definition>d</definition><language>en-GB</language></definitionsInLanguage><groupOfProperties>{group}</groupOfProperties><dataType>integer</dataType></property>";
+            File.WriteAllText(xml, "<Container>" + Group("g1") + Group("g2") + Property("p1", "g1") + Property("p2", "g2") + "</Container>");
+
+            var guideline = new GalvoLixImporter().ImportGuideline(xml, "Bauteil");
+
+            var mapping = Assert.Single(guideline.Mappings);
+            Assert.Equal("Revit,OST_GenericModel,Bauteil,Wall", mapping.GetName());
+            Assert.Equal(new[] { "p1", "p2" }, mapping.ParameterMappings.Select(pm => pm.SourceParameter));
+        }
+
+        [Fact]
         public void UtilsGivesStableGuidsAndFallsBackToTextWithoutAMapping()
         {
             Assert.Equal(Utils.StringToGUID("p-1"), Utils.StringToGUID("p-1"));

@@ -58,7 +58,7 @@ namespace Guideline.IDS.Importer
                         guideline.Domain.Properties.Add(property);
                     }
 
-                    IPropertyAssignment assignment = new PropertySimpleAssignment() { Property = property };
+                    IPropertyAssignment assignment;
                     if (property is PropertyEnum propertyEnum)
                     {
                         // Each specification gets its own enum item with the values it allows.
@@ -70,6 +70,10 @@ namespace Guideline.IDS.Importer
 
                         propertyEnum.Enums.Add(enumItem);
                         assignment = new PropertyEnumAssignment() { Property = property, SelectedEnum = enumItem };
+                    }
+                    else
+                    {
+                        assignment = new PropertySimpleAssignment() { Property = property };
                     }
 
                     var propertySet = guideline.Domain.PropertySets.FirstOrDefault(x => x.Name == propertySetName);

@@ -93,6 +93,13 @@ namespace Guideline.Tests
             Assert.Equal(new[] { "Wooden door", "Steel door" }, doorAssignment.GetEnumValuesForChilds("Doors"));
             Assert.Equal(new[] { "Doors", "Windows" }, doorAssignment.GetEnumValuesForChilds(""));
             Assert.Empty(doorAssignment.GetEnumValuesForChilds("Roofs"));
+
+            // A line two levels deeper than the one before it is kept as that line's child.
+            File.WriteAllLines(csv, new[] { "Door types", ";Doors", ";;;Sliding door", ";;Wooden door", ";Windows" });
+            var deeper = System.Threading.Tasks.Task.Run(() => io.GuidelineRead(file));
+            Assert.True(deeper.Wait(System.TimeSpan.FromSeconds(10)));
+            doorAssignment = (IPropertySuperEnumAssignment)deeper.Result.Domain.Classifications.Single(c => c.Name == "Curtain wall").ClassificationProperties.Single().PropertyAssignment;
+            Assert.Equal(new[] { "Sliding door", "Wooden door" }, doorAssignment.GetEnumValuesForChilds("Doors"));
         }
 
         [Fact]

@@ -71,8 +71,9 @@ namespace GuidelineModelIO
             var complexDataItemsFromCSV = File.ReadAllLines(path).ToList();
             IComplexDataTreeNode root = new ComplexDataTreeNode("root", parentLevel, null);
 
-            // The first line is dropped as a header. An empty file makes RemoveAt throw.
-            complexDataItemsFromCSV.RemoveAt(0);
+            // The first line is dropped as a header. An empty file gives a root without children.
+            if (complexDataItemsFromCSV.Count > 0)
+                complexDataItemsFromCSV.RemoveAt(0);
 
             AddChildren(root, complexDataItemsFromCSV, parentLevel);
 
@@ -96,9 +97,9 @@ namespace GuidelineModelIO
         }
 
         /// <summary>
-        /// Consumes lines from the front of the shared list. A line one level deeper becomes a
-        /// child and recursion takes its descendants. A line at or above parentLevel ends this call
-        /// so the caller can place it.
+        /// Consumes lines from the front of the shared list. A line one or more levels deeper
+        /// becomes a child and recursion takes its descendants. A line at or above parentLevel ends
+        /// this call so the caller can place it.
         /// </summary>
         private void AddChildren(IComplexDataTreeNode node, List<string> lines, int parentLevel)
         {
@@ -107,7 +108,7 @@ namespace GuidelineModelIO
                 string curr = lines[0];
                 int nodeLevel = GetLevel(curr);
 
-                if (nodeLevel == parentLevel + 1)
+                if (nodeLevel > parentLevel)
                 {
                     IComplexDataTreeNode newNode = new ComplexDataTreeNode(GetName(curr), nodeLevel, node);
                     node.Children.Add(newNode);                    

@@ -23,7 +23,8 @@ namespace Guideline.Bimq
         /// <summary>
         /// True for a null or empty category, or when an item matches the category text and has
         /// neither pname nor pvalue. False when nothing matches or every match carries a
-        /// classification filter. Any exception is swallowed and the result so far is returned.
+        /// classification filter. An item without CategoryId matches no category. Any exception is
+        /// swallowed and the result so far is returned.
         /// </summary>
         public bool IsProjectParam(string revitCategory)
         {
@@ -37,7 +38,7 @@ namespace Guideline.Bimq
                 {
                     var found = AvailabilityItems.FindAll(delegate (AvailabilityItem x)
                     {
-                        return x.CategoryId.Text == revitCategory;
+                        return x.CategoryId?.Text == revitCategory;
                     });
 
                     // With no matching item the result stays false.

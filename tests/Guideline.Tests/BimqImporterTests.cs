@@ -14,7 +14,8 @@ namespace Guideline.Tests
         [Fact]
         public void ImportGuidelineBuildsPropertySetsPropertiesClassificationsAndMappings()
         {
-            var guideline = new BimqImporter().ImportGuideline(TestData.CopyToTempFolder("bimq.xml"), "");
+            var file = TestData.CopyToTempFolder("bimq.xml");
+            var guideline = new BimqImporter().ImportGuideline(file, "");
 
             Assert.Equal(new[] { "Pset_Common", "Pset_Door" }, guideline.Domain.PropertySets.Select(s => s.Name));
             Assert.Equal(new[] { "Modell", "Door" }, guideline.Domain.Classifications.Select(c => c.Name));
@@ -46,6 +47,9 @@ namespace Guideline.Tests
             Assert.Same(door, doorMapping.ClassificationMap.TargetClassification);
             Assert.Equal(new[] { "LoadBearing:YESNO:Type:False", "Width:REAL:Type:True", "FireRating:Text:Type:False" }, doorMapping.ParameterMappings.Select(Describe));
             Assert.Same(fireOnDoor, doorMapping.ParameterMappings.Last().TargetParameter);
+
+            var relative = new BimqImporter().ImportGuideline(Path.GetRelativePath(Directory.GetCurrentDirectory(), file), "");
+            Assert.Equal(new[] { "Modell", "Door" }, relative.Domain.Classifications.Select(c => c.Name));
         }
 
         private static string Describe(IParameterMapping pm)

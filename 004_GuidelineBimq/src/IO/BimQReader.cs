@@ -28,12 +28,14 @@ namespace Guideline.Bimq.IO
 
         private string CheckPath(string thePath)
         {
-            var sPath = string.Empty;
+            // A file path, relative or rooted, is used as it is; only a URI such as file:///...
+            // is turned into its local path.
+            var sPath = thePath;
 
             try
             {
                 System.Uri UriPath;
-                if (Uri.TryCreate(thePath, UriKind.Absolute, out UriPath))
+                if (!Path.IsPathRooted(thePath) && Uri.TryCreate(thePath, UriKind.Absolute, out UriPath))
                 {
                     sPath = new Uri(UriPath.ToString()).LocalPath;
                 }

@@ -23,9 +23,9 @@ namespace Guideline.bSDD.Importer
         public event ProgressEventHandler ProgressChanged;
 
         /// <summary>
-        /// One guideline instance is filled per importer, so each import adds to the same model.
+        /// Each import starts a new guideline and a new list of downloaded classifications.
         /// </summary>
-        private readonly Model.Model.IGuideline guideline = new Model.Model.Guideline();
+        private Model.Model.IGuideline guideline = new Model.Model.Guideline();
         private readonly Dictionary<string, (V32, V4)> bsddClassifications = new Dictionary<string, (V32, V4)>();
 
 
@@ -55,25 +55,23 @@ namespace Guideline.bSDD.Importer
         private async Task<IGuideline> ProcessGuidelineAsync(string domainNamespaceUri, string folderPath,
             string classificationParameter)
         {
-            // ProgressChanged is invoked without a null check, so a handler must be attached
-            // before importing or this throws.
-            ProgressChanged.Invoke(this, "Starting processing $" + domainNamespaceUri);
+            guideline = new Model.Model.Guideline();
+            bsddClassifications.Clear();
+            ProgressChanged?.Invoke(this, "Starting processing $" + domainNamespaceUri);
 
 
             // Downloads the domain's classification list, then fetches each classification's
             // details one request at a time in the domain's default language.
             var bsddDomainClassifications = await _client.ClassificationsAsync(domainNamespaceUri, false, null);
-            ProgressChanged.Invoke(this, "Bsdd domain information " + bsddDomainClassifications.Name + "-" +
+            ProgressChanged?.Invoke(this, "Bsdd domain information " + bsddDomainClassifications.Name + "-" +
                                          bsddDomainClassifications.Version + " downloaded");
             foreach (var bsddClass in bsddDomainClassifications.Classifications)
             {
                 var classification = await _client.V4Async(bsddClass.NamespaceUri, false,
                     bsddDomainClassifications.DefaultLanguageCode);
-                // Keys are classification namespace URIs; Add throws if the list repeats one. The
-                // field persists across calls, so importing twice with the same instance also
-                // throws.
+                // Keys are classification namespace URIs; Add throws if the list repeats one.
                 bsddClassifications.Add(bsddClass.NamespaceUri, (bsddClass, classification));
-                ProgressChanged.Invoke(this,
+                ProgressChanged?.Invoke(this,
                     $"{bsddClassifications.Count}/{bsddDomainClassifications.Classifications.Count} Classifications downloaded");
             }
 
@@ -82,32 +80,32 @@ namespace Guideline.bSDD.Importer
             // and property sets must be complete before mappings and the shared-parameters file
             // are written.
             ProcessDomain(guideline, bsddDomainClassifications);
-            ProgressChanged.Invoke(this, "Domain processed");
+            ProgressChanged?.Invoke(this, "Domain processed");
             ProcessClassifications(guideline, bsddClassifications);
-            ProgressChanged.Invoke(this, "Classifications processed");
+            ProgressChanged?.Invoke(this, "Classifications processed");
             ProcessProperties(guideline, bsddClassifications);
-            ProgressChanged.Invoke(this, "Properties processed");
+            ProgressChanged?.Invoke(this, "Properties processed");
             ProcessPropertySets();
-            ProgressChanged.Invoke(this, "PropertySets processed");
+            ProgressChanged?.Invoke(this, "PropertySets processed");
             Guideline.Importer.Utils.CreateMappings(guideline, classificationParameter);
-            ProgressChanged.Invoke(this, "Mappings created");
+            ProgressChanged?.Invoke(this, "Mappings created");
             // The file name combines domain name and version, such as
             // "bsdd-Name-1.0-sharedparameters.txt", inside folderPath.
             Guideline.Importer.Utils.CreateSharedParameters(guideline,
                 Path.Combine(folderPath,
                     "bsdd-" + bsddDomainClassifications.Name + "-" + bsddDomainClassifications.Version + "-sharedparameters.txt"),"bSDD");
-            ProgressChanged.Invoke(this, "SharedParameters created");
+            ProgressChanged?.Invoke(this, "SharedParameters created");
 
 
 
 
-            ProgressChanged.Invoke(this, "Sorting classifications...");
+            ProgressChanged?.Invoke(this, "Sorting classifications...");
             // Sorting happens last and replaces the lists with new ones, so earlier steps see
             // download order.
             guideline.Domain.Classifications = guideline.Domain.Classifications.OrderBy(x => x.Name).ToList();
-            ProgressChanged.Invoke(this, "Sorting properties...");
+            ProgressChanged?.Invoke(this, "Sorting properties...");
             guideline.Domain.Properties = guideline.Domain.Properties.OrderBy(x => x.Name).ToList();
-            ProgressChanged.Invoke(this, "Sorting property sets...");
+            ProgressChanged?.Invoke(this, "Sorting property sets...");
             guideline.Domain.PropertySets = guideline.Domain.PropertySets.OrderBy(x => x.Name).ToList();
 
             return guideline;
@@ -202,9 +200,9 @@ namespace Guideline.bSDD.Importer
                     guideline.Domain.Properties.Add(property);
                 }
 
-                AssignToClassification(guideline, bsddClassifcation, bsddProperty, property);
-
                 AddPropertySet(guideline, bsddProperty);
+
+                AssignToClassification(guideline, bsddClassifcation, bsddProperty, property);
             }
         }
 
@@ -362,6 +360,7 @@ namespace Guideline.bSDD.Importer
             // First throws when no classification matches, so the null check below never sees
             // null.
             var classification = guideline.Domain.Classifications.First(x => x.ID == bsddClassification.NamespaceUri);
+            var propertySet = guideline.Domain.PropertySets.FirstOrDefault(x => x.Name == bsddProperty.PropertySet) as PropertySet;
             if (classification != null)
             {
 
@@ -380,6 +379,7 @@ namespace Guideline.bSDD.Importer
                         Status = GetStatus(bsddProperty.PropertyStatus),
                         IsRequired = bsddProperty.IsRequired ?? false,
                         Name = property.Name,
+                        PropertySet = propertySet,
 
                         PropertyAssignment =
                             new PropertySimpleAssignment
@@ -414,6 +414,7 @@ namespace Guideline.bSDD.Importer
                         Status = GetStatus(bsddProperty.PropertyStatus),
                         IsRequired = bsddProperty.IsRequired ?? false,
                         Name = property.Name,
+                        PropertySet = propertySet,
                         PropertyAssignment = new PropertyEnumAssignment
                         {
                             Property = property,

@@ -64,7 +64,8 @@ namespace Guideline.Tests
             var heightOnWall = wall.ClassificationProperties.Single(cp => cp.Name == "Height");
             var range = (IPropertySimpleAssignment)heightOnWall.PropertyAssignment;
             Assert.Equal(("0", true, "100", false, true), (range.Min, range.MinIsInclusive, range.Max, range.MaxIsInclusive, heightOnWall.IsRequired));
-            Assert.True(curtain.ClassificationProperties.Single(cp => cp.Name == "Glazed").IsReadonly);
+            var glazedOnCurtain = curtain.ClassificationProperties.Single(cp => cp.Name == "Glazed");
+            Assert.Equal((true, "Pset_CurtainWallCommon", "Pset_WallCommon"), (glazedOnCurtain.IsReadonly, glazedOnCurtain.PropertySet.Name, heightOnWall.PropertySet.Name));
 
             Assert.Equal(new[] { "Pset_CurtainWallCommon", "Pset_WallCommon" }, guideline.Domain.PropertySets.Select(s => s.Name));
             Assert.Equal(new[] { "Dynamo,OST_GenericModel,Bauteil,Wall", "Dynamo,OST_GenericModel,Bauteil,Curtain wall", "Dynamo,OST_GenericModel,Bauteil,Partition" },
@@ -82,6 +83,23 @@ namespace Guideline.Tests
             var parameters = File.ReadAllLines(Path.Combine(folder, "bsdd-Walls-1.0-sharedparameters.txt"))
                 .Where(l => l.StartsWith("PARAM\t")).Select(l => l.Split('\t')).Select(p => p[2] + ":" + p[3]).OrderBy(p => p);
             Assert.Equal(new[] { "FireRating:TEXT", "Glazed:YESNO", "Height:NUMBER", "Layers:INTEGER" }, parameters);
+        }
+
+        [Fact]
+        public async Task OneImporterWithoutAProgressHandlerImportsEachTimeAnew()
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            using (var server = new BsddStandInServer(Path.Combine(AppContext.BaseDirectory, "domain.json")))
+            {
+                var importer = new BssdImporterApi(new BsddClient(new HttpClient()) { BaseUrl = server.Start() });
+
+                var first = await importer.ImportGuidelineFromWebAsync(Domain, folder, "Bauteil");
+                var second = await importer.ImportGuidelineFromWebAsync(Domain, folder, "Bauteil");
+
+                Assert.NotSame(first, second);
+                Assert.Equal((3, 4, 3), (second.Domain.Classifications.Count, second.Domain.Properties.Count, second.Mappings.Count));
+                Assert.Equal(3, first.Domain.Classifications.Count);
+            }
         }
 
         [Fact]

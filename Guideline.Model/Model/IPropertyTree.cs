@@ -1,10 +1,9 @@
 namespace Guideline.Model.Model
 {
-	/// <summary>
-	/// Property whose values come from a complex data item tree.
-	/// </summary>
-	public partial interface IPropertyTree
-	{
-        public ComplexDataItem Item { get; set; }
+    /// <summary>
+    /// Property whose value is a tree-structured complex data item.
+    /// </summary>
+    public partial interface IPropertyTree : IProperty
+    {
     }
 }

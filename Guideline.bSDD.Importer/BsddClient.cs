@@ -33,18 +33,18 @@ namespace Guideline.bSDD
         /// <summary>
         /// The domain with the list of its classifications.
         /// </summary>
-        public Task<V38> ClassificationsAsync(string namespaceUri, bool? useNestedClassifications, string languageCode)
+        public Task<DomainContract> ClassificationsAsync(string namespaceUri, bool? useNestedClassifications, string languageCode)
         {
-            return GetAsync<V38>("api/Domain/v3/Classifications",
+            return GetAsync<DomainContract>("api/Domain/v3/Classifications",
                 ("namespaceUri", namespaceUri), ("useNestedClassifications", Format(useNestedClassifications)), ("languageCode", languageCode));
         }
 
         /// <summary>
         /// One classification with its properties.
         /// </summary>
-        public Task<V4> V4Async(string namespaceUri, bool? includeChildClassificationReferences, string languageCode)
+        public Task<ClassificationContract> ClassificationAsync(string namespaceUri, bool? includeChildClassificationReferences, string languageCode)
         {
-            return GetAsync<V4>("api/Classification/v4",
+            return GetAsync<ClassificationContract>("api/Classification/v4",
                 ("namespaceUri", namespaceUri), ("includeChildClassificationReferences", Format(includeChildClassificationReferences)), ("languageCode", languageCode));
         }
 
@@ -74,20 +74,20 @@ namespace Guideline.bSDD
     /// <summary>
     /// A domain and its classifications.
     /// </summary>
-    public class V38
+    public class DomainContract
     {
         public string NamespaceUri { get; set; }
         public string Name { get; set; }
         public string Version { get; set; }
         public string Status { get; set; }
         public string DefaultLanguageCode { get; set; }
-        public ICollection<V32> Classifications { get; set; }
+        public ICollection<ClassificationReferenceContract> Classifications { get; set; }
     }
 
     /// <summary>
     /// A classification as listed by its domain.
     /// </summary>
-    public class V32
+    public class ClassificationReferenceContract
     {
         public string NamespaceUri { get; set; }
         public string Name { get; set; }
@@ -96,21 +96,21 @@ namespace Guideline.bSDD
     /// <summary>
     /// A classification with its properties.
     /// </summary>
-    public class V4
+    public class ClassificationContract
     {
         public string NamespaceUri { get; set; }
         public string Name { get; set; }
         public string Definition { get; set; }
         public string Status { get; set; }
         public int? VersionNumber { get; set; }
-        public V32 ParentClassificationReference { get; set; }
-        public ICollection<V42> ClassificationProperties { get; set; }
+        public ClassificationReferenceContract ParentClassificationReference { get; set; }
+        public ICollection<ClassificationPropertyContract> ClassificationProperties { get; set; }
     }
 
     /// <summary>
     /// A property of a classification.
     /// </summary>
-    public class V42
+    public class ClassificationPropertyContract
     {
         public string Name { get; set; }
         public string PropertyNamespaceUri { get; set; }

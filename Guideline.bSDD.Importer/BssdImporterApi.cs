@@ -26,7 +26,7 @@ namespace Guideline.bSDD.Importer
         /// Each import starts a new guideline and a new list of downloaded classifications.
         /// </summary>
         private Model.Model.IGuideline guideline = new Model.Model.Guideline();
-        private readonly Dictionary<string, (V32, V4)> bsddClassifications = new Dictionary<string, (V32, V4)>();
+        private readonly Dictionary<string, (ClassificationReferenceContract, ClassificationContract)> bsddClassifications = new Dictionary<string, (ClassificationReferenceContract, ClassificationContract)>();
 
 
         public BssdImporterApi(BsddClient client)
@@ -67,7 +67,7 @@ namespace Guideline.bSDD.Importer
                                          bsddDomainClassifications.Version + " downloaded");
             foreach (var bsddClass in bsddDomainClassifications.Classifications)
             {
-                var classification = await _client.V4Async(bsddClass.NamespaceUri, false,
+                var classification = await _client.ClassificationAsync(bsddClass.NamespaceUri, false,
                     bsddDomainClassifications.DefaultLanguageCode);
                 // Keys are classification namespace URIs; Add throws if the list repeats one.
                 bsddClassifications.Add(bsddClass.NamespaceUri, (bsddClass, classification));
@@ -111,7 +111,7 @@ namespace Guideline.bSDD.Importer
             return guideline;
         }
 
-        private static void ProcessDomain(Model.Model.IGuideline guideline, V38 bsddDomainInformation)
+        private static void ProcessDomain(Model.Model.IGuideline guideline, DomainContract bsddDomainInformation)
         {
             guideline.Domain.Name = bsddDomainInformation.Name;
             guideline.Domain.Version = bsddDomainInformation.Version;
@@ -145,7 +145,7 @@ namespace Guideline.bSDD.Importer
             }
         }
 
-        private static void ProcessProperties(Model.Model.IGuideline guideline, Dictionary<string, (V32, V4)> bsddClassifications)
+        private static void ProcessProperties(Model.Model.IGuideline guideline, Dictionary<string, (ClassificationReferenceContract, ClassificationContract)> bsddClassifications)
         {
             // Classifications with a null property list are skipped. Each pair holds the detailed
             // classification and one of its properties.
@@ -207,7 +207,7 @@ namespace Guideline.bSDD.Importer
         }
 
         private static IProperty ConvertSimplePropertyToEnumProperty(Model.Model.IGuideline guideline,
-            Dictionary<string, (V32, V4)> bsddClassifications, V42 bsddProperty, V4 bsddClassifcation)
+            Dictionary<string, (ClassificationReferenceContract, ClassificationContract)> bsddClassifications, ClassificationPropertyContract bsddProperty, ClassificationContract bsddClassifcation)
         {
             // This query is deferred; it runs when the loop below starts, before any assignment
             // has been removed from the classifications it returns.
@@ -242,7 +242,7 @@ namespace Guideline.bSDD.Importer
             return enumProperty;
         }
 
-        private static PropertySimple CreateSimpleProperty(V42 bsddProperty)
+        private static PropertySimple CreateSimpleProperty(ClassificationPropertyContract bsddProperty)
         {
             var property = new PropertySimple
             {
@@ -257,7 +257,7 @@ namespace Guideline.bSDD.Importer
             return property;
         }
 
-        private static PropertyEnum ProcessEnumerableProperty(V42 bsddProperty, V4 bsddClassification)
+        private static PropertyEnum ProcessEnumerableProperty(ClassificationPropertyContract bsddProperty, ClassificationContract bsddClassification)
         {
             var property = new PropertyEnum
             {
@@ -281,7 +281,7 @@ namespace Guideline.bSDD.Importer
         /// "Classification - Property", and holds that classification's allowed values keyed by
         /// their namespace URI.
         /// </summary>
-        private static void AddEnumToProperty(PropertyEnum propertyEnum, V42 bsddProperty, V4 bsddClassification)
+        private static void AddEnumToProperty(PropertyEnum propertyEnum, ClassificationPropertyContract bsddProperty, ClassificationContract bsddClassification)
         {
             var enumItem = new PropertyEnumItem()
             {
@@ -306,7 +306,7 @@ namespace Guideline.bSDD.Importer
 
         private static void ProcessClassifications(Model.Model.IGuideline guideline,
             
-            Dictionary<string, (V32, V4)> bsddClassifications)
+            Dictionary<string, (ClassificationReferenceContract, ClassificationContract)> bsddClassifications)
         {
             foreach (var bsddClassification in bsddClassifications)
             {
@@ -342,7 +342,7 @@ namespace Guideline.bSDD.Importer
             }
         }
 
-        private static void AddPropertySet(Model.Model.IGuideline guideline, V42 item)
+        private static void AddPropertySet(Model.Model.IGuideline guideline, ClassificationPropertyContract item)
         {
             // Property sets are deduplicated by name only; a property without a set names none.
             if (string.IsNullOrEmpty(item.PropertySet) || guideline.Domain.PropertySets.Any(x => x.Name == item.PropertySet))
@@ -353,7 +353,7 @@ namespace Guideline.bSDD.Importer
             guideline.Domain.PropertySets.Add(new PropertySet() { Name = item.PropertySet });
         }
 
-        private static void AssignToClassification(Model.Model.IGuideline guideline, V4 bsddClassification, V42 bsddProperty,
+        private static void AssignToClassification(Model.Model.IGuideline guideline, ClassificationContract bsddClassification, ClassificationPropertyContract bsddProperty,
             IProperty property)
         {
             
@@ -444,7 +444,7 @@ namespace Guideline.bSDD.Importer
         /// For a classification URI ".../class/Wall", property set "Pset_Wall" and name "Height",
         /// this gives ".../class/Wall/prop/Pset_Wall/Height".
         /// </summary>
-        private static string GetPropertyEnumAssignmentIdentifier(V4 classification, V42 classificationProperty)
+        private static string GetPropertyEnumAssignmentIdentifier(ClassificationContract classification, ClassificationPropertyContract classificationProperty)
         {
             return classification.NamespaceUri + "/prop/" + classificationProperty.PropertySet + "/" +
                    classificationProperty.Name;

@@ -75,7 +75,7 @@ namespace Guideline.GalvoLix.Importer
                     {
                         // Only properties with a null PropertySet are touched, so sets assigned
                         // earlier are kept.
-                        property.PropertySet = mymodel.Domain.PropertySets.FirstOrDefault() as PropertySet;
+                        property.PropertySet = mymodel.Domain.PropertySets.FirstOrDefault();
                     }
                 }
             }
@@ -157,7 +157,7 @@ namespace Guideline.GalvoLix.Importer
         
         private string GetNameForAvailabilityItem(IClassification classification)
         {
-            return nameof(SourceSystems.Revit) + ",OST_GenericModel," + _classificationParameter + "," + classification.Name;
+            return nameof(SourceSystems.Revit) + "," + classificationBuildIn + "," + _classificationParameter + "," + classification.Name;
         }
 
         /// <summary>
@@ -176,8 +176,8 @@ namespace Guideline.GalvoLix.Importer
                         Name = propDef.namesInLanguage.First().name,
                         Definition = propDef.definitionsInLanguage.First().definition,
                         StorageType = StorageType.String,
-                        ID = propDef.guid.ToString(),
-                        Identifier = propDef.guid.ToString(),
+                        ID = propDef.guid,
+                        Identifier = propDef.guid,
                         Status = GetStatus(propDef.status)
                     };
 
@@ -204,10 +204,10 @@ namespace Guideline.GalvoLix.Importer
                     {
                         Name = propDef.namesInLanguage.First().name,
                         Definition = propDef.definitionsInLanguage.First()?.definition,
-                        Description = propDef.dataType.ToString(),
+                        Description = propDef.dataType,
                         StorageType = GetStorageType(propDef),
-                        ID = propDef.guid.ToString(),
-                        Identifier = propDef.guid.ToString(),
+                        ID = propDef.guid,
+                        Identifier = propDef.guid,
                         Status = GetStatus(propDef.status)
                     };
 
@@ -232,9 +232,9 @@ namespace Guideline.GalvoLix.Importer
                 var classification = new Classification()
                 {
                     Name = propertyGroup.namesInLanguage.First().name,
-                    ID = propertyGroup.guid.ToString(),
-                    Identifier = propertyGroup.guid.ToString(),
-                    Status = (propertyGroup.status == 0) ? Status.Active : Status.Inactive
+                    ID = propertyGroup.guid,
+                    Identifier = propertyGroup.guid,
+                    Status = (propertyGroup.status == status.active) ? Status.Active : Status.Inactive
                 };
                 
                 mymodel.Domain.Classifications.Add(classification);
@@ -313,7 +313,7 @@ namespace Guideline.GalvoLix.Importer
         
         private static Status GetStatus(status mystatus)
         {
-            return mystatus == 0 ? Status.Active : Status.Inactive;
+            return mystatus == status.active ? Status.Active : Status.Inactive;
         }
         #endregion
 
@@ -321,7 +321,7 @@ namespace Guideline.GalvoLix.Importer
 
         private const string groupName = "BIM Deutschland"; // Parameter GruppenName
         private const string classificationParameter = "Modell";
-        private string _classificationParameter = "Modell"; // Model in .NET API -> classificationParameter also called Modell
+        private string _classificationParameter = classificationParameter; // Model in .NET API -> classificationParameter also called Modell
         private const string classificationBuildIn = "OST_GenericModel"; // ObjectClass in .NET API -> category also called ObjectClass
         #endregion
     }

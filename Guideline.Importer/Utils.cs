@@ -63,7 +63,7 @@ namespace Guideline.Importer
                 {
                     // Parsing ignores case, so "text" and "TEXT" both resolve; an unknown name
                     // throws and the caller skips that property.
-                    parameterType = (ParameterType)Enum.Parse(typeof(ParameterType), paramMapping?.SourceParameterValueType, true);
+                    parameterType = (ParameterType)Enum.Parse(typeof(ParameterType), paramMapping.SourceParameterValueType, true);
                     break;
                 }
             }

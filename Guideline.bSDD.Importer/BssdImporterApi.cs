@@ -48,7 +48,7 @@ namespace Guideline.bSDD.Importer
         public async Task<Model.Model.IGuideline> ImportGuidelineFromWebAsync(string uri, string folderPath,
             string classificationParameter)
         {
-            return (await ProcessGuidelineAsync(uri, folderPath, classificationParameter));
+            return await ProcessGuidelineAsync(uri, folderPath, classificationParameter);
         }
 
 
@@ -139,7 +139,7 @@ namespace Guideline.bSDD.Importer
                 {
                     if (classificationProperty.PropertySet == null)
                     {
-                        classificationProperty.PropertySet = guideline.Domain.PropertySets.FirstOrDefault() as PropertySet;
+                        classificationProperty.PropertySet = guideline.Domain.PropertySets.FirstOrDefault();
                     }
                 }
             }
@@ -244,7 +244,7 @@ namespace Guideline.bSDD.Importer
 
         private static PropertySimple CreateSimpleProperty(ClassificationPropertyContract bsddProperty)
         {
-            var property = new PropertySimple
+            return new PropertySimple
             {
                 Name = bsddProperty.Name,
                 Definition = bsddProperty.Description,
@@ -254,7 +254,6 @@ namespace Guideline.bSDD.Importer
                 Identifier = bsddProperty.PropertyNamespaceUri,
                 Status = GetStatus(bsddProperty.PropertyStatus)
             };
-            return property;
         }
 
         private static PropertyEnum ProcessEnumerableProperty(ClassificationPropertyContract bsddProperty, ClassificationContract bsddClassification)
@@ -360,7 +359,7 @@ namespace Guideline.bSDD.Importer
             // First throws when no classification matches, so the null check below never sees
             // null.
             var classification = guideline.Domain.Classifications.First(x => x.ID == bsddClassification.NamespaceUri);
-            var propertySet = guideline.Domain.PropertySets.FirstOrDefault(x => x.Name == bsddProperty.PropertySet) as PropertySet;
+            var propertySet = guideline.Domain.PropertySets.FirstOrDefault(x => x.Name == bsddProperty.PropertySet);
             if (classification != null)
             {
 
@@ -385,11 +384,9 @@ namespace Guideline.bSDD.Importer
                             new PropertySimpleAssignment
                             {
                                 Max = bsddProperty.MaxInclusive?.ToString() ??
-                                      bsddProperty.MaxExclusive?.ToString() ??
-                                      null,
+                                      bsddProperty.MaxExclusive?.ToString(),
                                 Min = bsddProperty.MinInclusive?.ToString() ??
-                                      bsddProperty.MinExclusive?.ToString() ??
-                                      null,
+                                      bsddProperty.MinExclusive?.ToString(),
                                 MaxIsInclusive = bsddProperty.MaxInclusive != null,
                                 MinIsInclusive = bsddProperty.MinInclusive != null,
                                 Property = property
@@ -398,10 +395,9 @@ namespace Guideline.bSDD.Importer
                     });
                     return;
                 }
-                if (property is IPropertyEnum)
+                if (property is IPropertyEnum enumProperty)
                 {
-                    var eP = property as IPropertyEnum;
-                    var temp = new ClassificationProperty()
+                    var classificationProperty = new ClassificationProperty()
                     {
                         Description = property.Description,
                         DefaultValue = bsddProperty.PredefinedValue,
@@ -418,7 +414,7 @@ namespace Guideline.bSDD.Importer
                         PropertyAssignment = new PropertyEnumAssignment
                         {
                             Property = property,
-                            SelectedEnum = eP.Enums.Single(x =>
+                            SelectedEnum = enumProperty.Enums.Single(x =>
                                 x.ID == GetPropertyEnumAssignmentIdentifier(
                                     bsddClassification,
                                     bsddProperty))
@@ -429,11 +425,11 @@ namespace Guideline.bSDD.Importer
                     // choice open, so free text is enabled for this assignment only.
                     if ((bsddProperty.AllowedValues == null || !bsddProperty.AllowedValues.Any()))
                     {
-                        ((PropertyEnumAssignment)temp.PropertyAssignment).FreeTextEnabled = true;
+                        ((PropertyEnumAssignment)classificationProperty.PropertyAssignment).FreeTextEnabled = true;
                     }
 
 
-                    classification.ClassificationProperties.Add(temp);
+                    classification.ClassificationProperties.Add(classificationProperty);
                 }
 
             }

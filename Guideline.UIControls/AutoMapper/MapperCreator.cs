@@ -87,7 +87,7 @@ namespace Guideline.UIControls.AutoMapper
                     });
 
                 // Explicitly map classification relations for inheritance mapping
-                var mr = cfg.CreateMap<ClassificationRelationViewModel, IClassificationRelation>()
+                cfg.CreateMap<ClassificationRelationViewModel, IClassificationRelation>()
                     .ConstructUsing(c => new ClassificationRelation())
                     .ReverseMap();
 

@@ -44,7 +44,7 @@ namespace Guideline.UIControls.Converters
             // ToList evaluates everything at once so callers bind to a fixed list.
             return Enum.GetValues(t).Cast<Enum>().Select(e => new ValueDescription()
             {
-                Value = (e),
+                Value = e,
                 Description = e.Description()
             }).ToList();
         }

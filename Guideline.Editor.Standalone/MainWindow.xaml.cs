@@ -29,7 +29,7 @@ namespace Guideline.Editor.Standalone
         protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = "")
         {
             // Equal values raise no PropertyChanged and return false.
-            if (Equals(storage, value)) { return false; };
+            if (Equals(storage, value)) { return false; }
             storage = value;
             OnPropertyChanged(propertyName);
             return true;
@@ -97,10 +97,10 @@ namespace Guideline.Editor.Standalone
             fileDialog.RestoreDirectory = true;
             if (fileDialog.ShowDialog() == true)
             {
-                var organizationWriter = new GuidelineReaderWriter();
+                var guidelineWriter = new GuidelineReaderWriter();
                 var mapper = MapperCreator.GetMapper();
-                var organizationModel = (this.DataContext as UIControls.ViewModels.GuidelineViewModel).StoreToModel(mapper);
-                organizationWriter.GuidelineWrite(organizationModel, fileDialog.FileName);
+                var guideline = (this.DataContext as UIControls.ViewModels.GuidelineViewModel).StoreToModel(mapper);
+                guidelineWriter.GuidelineWrite(guideline, fileDialog.FileName);
                 // Later Save commands write to this same path.
                 ModelName = fileDialog.FileName;
             }
@@ -115,10 +115,10 @@ namespace Guideline.Editor.Standalone
 
         private void Save_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            var organizationWriter = new GuidelineReaderWriter();
+            var guidelineWriter = new GuidelineReaderWriter();
             var mapper = MapperCreator.GetMapper();
-            var organizationModel = ((UIControls.ViewModels.GuidelineViewModel)this.DataContext).StoreToModel(mapper);
-            organizationWriter.GuidelineWrite(organizationModel, ModelName);
+            var guideline = ((UIControls.ViewModels.GuidelineViewModel)this.DataContext).StoreToModel(mapper);
+            guidelineWriter.GuidelineWrite(guideline, ModelName);
         }
 
         private void New_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -243,8 +243,7 @@ namespace Guideline.Editor.Standalone
                 {
                     if (dlg.FileName != null)
                     {
-                        string folder = dlg.FileName;
-                        return string.IsNullOrEmpty(folder) ? "" : folder;
+                        return dlg.FileName;
                     }
                 }
             }

@@ -30,13 +30,11 @@ namespace GuidelineModelIO
         /// </summary>
         public static JsonSerializerSettings GetSettings()
         {
-            JsonSerializerSettings settings = new()
+            return new JsonSerializerSettings
             {
                 TypeNameHandling = TypeNameHandling.Auto,
                 PreserveReferencesHandling = PreserveReferencesHandling.All
             };
-
-            return settings;
         }
 
         /// <summary>
@@ -119,10 +117,7 @@ namespace GuidelineModelIO
                 }
                 else
                 {
-                    if (nodeLevel <= parentLevel)
-                    {
-                        break;
-                    }
+                    break;
                 }
             }
         }

@@ -32,14 +32,7 @@ namespace Guideline.Model.Model
                 return parent;
             }
 
-            IComplexDataTreeNode complexDataTreeNode = GetChildrenRecursive(parent).FirstOrDefault(x => x.Name == parentName);
-
-            if (complexDataTreeNode != null)
-            {
-                return complexDataTreeNode;
-            }
-
-            return null;
+            return GetChildrenRecursive(parent).FirstOrDefault(x => x.Name == parentName);
         }
 
 

@@ -18,10 +18,9 @@ namespace Guideline.Model.Model
         {
             IList<string> list = new List<string>();
 
-            IComplexDataTreeNode complexDataTreeNode = null;
             if (Property is IPropertySuperEnum propertySuperEnum)
             {
-                complexDataTreeNode = propertySuperEnum.Item.FindParentInTree(parentValue);
+                IComplexDataTreeNode complexDataTreeNode = propertySuperEnum.Item.FindParentInTree(parentValue);
 
                 if (complexDataTreeNode != null)
                 {

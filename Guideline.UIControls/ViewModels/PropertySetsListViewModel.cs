@@ -23,15 +23,15 @@ namespace Guideline.UIControls.ViewModels
         {
             get
             {
-                ICollectionView cc = CollectionViewSource.GetDefaultView(PropertySets);
+                ICollectionView collectionView = CollectionViewSource.GetDefaultView(PropertySets);
                 // Items that are not PropertySetViewModel are hidden, and so is a null item.
-                cc.Filter = (i) =>
+                collectionView.Filter = (i) =>
                 {
-                    var propertyGroupViewModelBase = i as PropertySetViewModel;
-                    return propertyGroupViewModelBase?.Conform(Filter) ?? false;
+                    var propertySetViewModel = i as PropertySetViewModel;
+                    return propertySetViewModel?.Conform(Filter) ?? false;
                 };
-                cc.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
-                return cc;
+                collectionView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
+                return collectionView;
             }
         }
 

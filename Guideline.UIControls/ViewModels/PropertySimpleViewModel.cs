@@ -14,7 +14,7 @@ namespace Guideline.UIControls.ViewModels
         /// </summary>
         public static PropertySimpleViewModel Create(PropertySimple property)
         {
-            var result = new PropertySimpleViewModel
+            return new PropertySimpleViewModel
             {
                 Name = property.Name,
                 Definition = property.Definition,
@@ -33,7 +33,6 @@ namespace Guideline.UIControls.ViewModels
                     MinIsInclusive = property.MinIsInclusive
                 }
             };
-            return result;
         }
 
         /// <summary>

@@ -90,16 +90,16 @@ namespace Guideline.GalvoLix.Importer
         {
             foreach (var classification in mymodel.Domain.Classifications)
             {
-                var availabilityItemName = GetNameForAvailabilityItem(classification);
+                var mappingName = GetNameForAvailabilityItem(classification);
                 // Mappings are keyed by the name from GetNameForAvailabilityItem, e.g.
                 // "Revit,OST_GenericModel,Modell,Wall" for a classification named Wall. Two
                 // classifications with the same name share one mapping, and the second adds its
                 // parameter mappings to the first's list.
-                var availabilityItem = mymodel.Mappings.FirstOrDefault(x => x.GetName() == availabilityItemName);
+                var mapping = mymodel.Mappings.FirstOrDefault(x => x.GetName() == mappingName);
 
-                if (availabilityItem == null)
+                if (mapping == null)
                 {
-                    availabilityItem = new Mapping()
+                    mapping = new Mapping()
                     {
                         SourceApplication = SourceSystems.Revit,
                         ClassificationMap = new ClassificationMapping()
@@ -110,12 +110,12 @@ namespace Guideline.GalvoLix.Importer
                             TargetClassification = classification
                         }
                     };
-                    mymodel.Mappings.Add(availabilityItem);
+                    mymodel.Mappings.Add(mapping);
                 }
 
                 foreach (var classificationProperty in classification.ClassificationProperties)
                 {
-                    availabilityItem.ParameterMappings.Add(new ParameterMapping()
+                    mapping.ParameterMappings.Add(new ParameterMapping()
                     {
                         SourceParameter = classificationProperty.Name,
                         TargetParameter = classificationProperty,

@@ -44,19 +44,18 @@ namespace Guideline.Bimq
                     // With no matching item the result stays false.
                     if (found.Count <= 0)
                         return r;
+
+                    foreach (var ai in found)
                     {
-                        foreach (var ai in found)
+                        if (!string.IsNullOrEmpty(ai.CategoryId.Pname) || !string.IsNullOrEmpty(ai.CategoryId.Pvalue))
                         {
-                            if (!string.IsNullOrEmpty(ai.CategoryId.Pname) || !string.IsNullOrEmpty(ai.CategoryId.Pvalue))
-                            {
-                                r = false;
-                            }
-                            else
-                            {
-                                // One unfiltered match is enough, so the loop stops here.
-                                r = true;
-                                break;
-                            }
+                            r = false;
+                        }
+                        else
+                        {
+                            // One unfiltered match is enough, so the loop stops here.
+                            r = true;
+                            break;
                         }
                     }
                 }

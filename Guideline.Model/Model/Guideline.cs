@@ -77,9 +77,9 @@ namespace Guideline.Model.Model
 
             AddFoundMappings(mappings, foundAsteriskMappings);
             
-            var foundAsteriskMappings2 = Mappings.Where(x => x.GetName() == ReplaceParameterClassificationAddAsterix(classificationString));
+            var foundAsteriskMappingsWithoutParameter = Mappings.Where(x => x.GetName() == ReplaceParameterClassificationAddAsterix(classificationString));
 
-            AddFoundMappings(mappings, foundAsteriskMappings2);
+            AddFoundMappings(mappings, foundAsteriskMappingsWithoutParameter);
 
             return mappings;
         }
